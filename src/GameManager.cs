@@ -180,6 +180,12 @@ public class GameManager :MonoBehaviour
         // the end, so each raise gives a single check and at most one 200-coin award.
         if (Status_check)
         {
+            // Clamped before the win tests, so kills that push target below zero in one frame
+            // still win on this pass.
+            if (target<= 0)
+            {
+                target = 0;
+            }
             switch (CurrentLevel)
             {
                 case 1:
@@ -277,12 +283,6 @@ public class GameManager :MonoBehaviour
                         SuccessMethod();
                     }
                     break;
-            }
-            // The win tests above run before this clamp, so a target pushed below zero fails its
-            // == 0 test on this pass and only wins when the flag is raised again.
-            if (target<= 0)
-            {
-                target = 0;
             }
             Status_check = false;
         }

@@ -124,18 +124,15 @@ public class GameTests
     }
 
     [Fact]
-    public void TargetBelowZeroIsClampedAndWinsOnNextRaise()
+    public void TwoKillsInOneFrameBelowZeroAreClampedAndWin()
     {
         GameManager game = Play(5);
-        game.target = -1;
-        game.Status_check = true;
-        game.gameObject.SendMessage("Update");
-        Assert.False(game.successPanel.activeSelf);
-        Assert.Equal(0, game.target);
-
-        game.Status_check = true;
-        game.gameObject.SendMessage("Update");
+        game.target = 1;
+        game.target--;
+        Program.Kill(null);
         Assert.True(game.successPanel.activeSelf);
+        Assert.Equal(0, game.target);
+        Assert.Equal("0", game.killText.text);
     }
 
     [Fact]
